@@ -1,4 +1,3 @@
-using SeeConnector.ApiRest;
 using SeeConnector.Company;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Net.Http;
 
 using log4net;
 using System.Runtime.InteropServices;
-using SeeConnector.Exceptions;
 using System.Web;
 using DataTable = System.Collections.Generic.Dictionary<string, object>;
 namespace SeeConnector {

@@ -83,11 +83,11 @@ namespace SeeConnector.CompanyDelete
 
         /// <summary>
         /// The deletion is handled locally through CompanyManager, using the company GUID and its
-        /// platform id. No request is prepared by this method.
+        /// portal account. No request is prepared by this method.
         /// </summary>
         public void DeleteCompany()
         {
-            CompanyManager.DeleteCompanyConfiguration(MyAuthentification.companyConfig.GUID, MyAuthentification.companyConfig.IdSocieteSEE);
+            CompanyManager.DeleteCompanyConfiguration(MyAuthentification.companyConfig.GUID, MyAuthentification.companyConfig.CompteSEE);
         }
         #endregion
     }

@@ -1,4 +1,3 @@
-using CommonWeb;
 using System;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;

@@ -1,4 +1,3 @@
-using CommonWeb;
 using System;
 using System.Web;
 using System.Web.Script.Serialization;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
-using Verifications;
 
 namespace SeeConnector.NotesDeFrais
 {
