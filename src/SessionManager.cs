@@ -24,14 +24,7 @@ namespace SeeConnector {
 
 		public Environnement Env {
 			get {
-				switch (TypeServeur) {
-					case 0:
-						return Environnement.prod;
-					case 1:
-						return Environnement.preprod;
-					default:
-						return Environnement.autre;
-				}
+				return SessionManager.GetEnvironnement(TypeServeur);
 			}
 		}
 	}
@@ -76,6 +69,17 @@ namespace SeeConnector {
 			return currentSession.TypeServeur;
 		}
 
+		public static Environnement GetEnvironnement(int aTypeServeur) {
+			switch (aTypeServeur) {
+				case 0:
+					return Environnement.prod;
+				case 1:
+					return Environnement.preprod;
+				default:
+					return Environnement.autre;
+			}
+		}
+
 		public static string ForceLog(string aToken, int aForceLog) {
 			Session lSession = LitJeton(aToken);
 			lSession.ForceLog = aForceLog == 1;
@@ -89,7 +93,7 @@ namespace SeeConnector {
 		public static string GetUrlPortail(int aTypeServeur) {
 			string lDossier = Path.GetDirectoryName(new Uri(typeof(SessionManager).Assembly.CodeBase).LocalPath);
 			var lIni = new IniFile(Path.Combine(lDossier, "SeeConnector.ini"));
-			return lIni.IniReadValue("Portail", new Session { TypeServeur = aTypeServeur }.Env.ToString());
+			return lIni.IniReadValue("Portail", GetEnvironnement(aTypeServeur).ToString());
 		}
 	}
 }

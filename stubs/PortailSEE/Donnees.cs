@@ -21,7 +21,6 @@ namespace PortailSEE {
 
 		// Etat fait par les appels
 		public bool lie;
-		public string billingId;
 		public string compteApi;
 		public string clePublique;
 		public string clePortail;

@@ -225,7 +225,6 @@ namespace PortailSEE {
 					lSociete = new Societe {
 						id = NouvelId(),
 						name = Texte(aCorps, "companyName"),
-						billingId = lSocieteFacturation.id,
 						subscriptions = new Dictionary<string, bool>(lSocieteFacturation.subscriptions)
 					};
 					donnees.companies.Add(lSociete);
