@@ -169,6 +169,7 @@ namespace SeeConnector
 			}
 
 
+			Dispose();
 			return TypeClose;
 		}
 
