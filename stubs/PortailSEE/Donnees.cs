@@ -24,6 +24,8 @@ namespace PortailSEE {
 		public string compteApi;
 		public string clePublique;
 		public string clePortail;
+		public string referentFirstName;
+		public string referentLastName;
 		public List<Salarie> salaries = new List<Salarie>();
 		public List<Organisation> organisations = new List<Organisation>();
 	}

@@ -34,6 +34,11 @@ namespace PortailSEE {
 		private readonly Dictionary<string, string> fichiers = new Dictionary<string, string>();
 		private int sequence = 5000;
 
+		/// <summary>
+		/// Les aperçus répondent par pages : message est un tableau de pages d'au plus taillePage éléments.
+		/// </summary>
+		public int taillePage = 50;
+
 		public Portail(string aFichierDonnees) {
 			donnees = serializer.Deserialize<FichierDonnees>(File.ReadAllText(aFichierDonnees));
 		}
@@ -104,16 +109,16 @@ namespace PortailSEE {
 							lMessage = new object[] { new object[] { new { filterLabel = "PRH", filterItems = lSociete.organisations } } };
 							break;
 						case "GET payroll/export/preview":
-							lMessage = new object[] { Selection(lSociete, lSociete.events, lFiltre).Select(s => (object)new { id = new { s.Item2.idUser }, s.Item1.shortDetail, userDetail = s.Item2.userFirstName + " " + s.Item2.userLastName }).ToArray() };
+							lMessage = Pages(Selection(lSociete, lSociete.events, lFiltre).Select(s => (object)new { id = new { s.Item2.idUser }, s.Item1.shortDetail, userDetail = s.Item2.userFirstName + " " + s.Item2.userLastName }));
 							break;
 						case "GET userdataevent/export/preview":
-							lMessage = new object[] { Selection(lSociete, lSociete.variableItems, lFiltre).Select(s => (object)new { s.Item1.dataLabel, s.Item1.value, user = new { s.Item2.idUser, s.Item2.userEmail, s.Item2.userFirstName, s.Item2.userGender, s.Item2.userLastName } }).ToArray() };
+							lMessage = Pages(Selection(lSociete, lSociete.variableItems, lFiltre).Select(s => (object)new { s.Item1.dataLabel, s.Item1.value, user = new { s.Item2.idUser, s.Item2.userEmail, s.Item2.userFirstName, s.Item2.userGender, s.Item2.userLastName } }));
 							break;
 						case "GET expenses/export/preview":
-							lMessage = new object[] { Selection(lSociete, lSociete.expenses, lFiltre).Select(s => (object)new { s.Item2.idUser, s.Item1.seller, s.Item1.total }).ToArray() };
+							lMessage = Pages(Selection(lSociete, lSociete.expenses, lFiltre).Select(s => (object)new { s.Item2.idUser, s.Item1.seller, s.Item1.total }));
 							break;
 						case "GET datauserchanges":
-							lMessage = new object[] { Selection(lSociete, lSociete.fileChanges, lFiltre).Select(s => (object)new { s.Item2.idUser, newValueToDescr = s.Item1.newValue, oldValueToDescr = s.Item1.oldValue, ownerName = s.Item2.userFirstName + " " + s.Item2.userLastName, s.Item1.tagLabel }).ToArray() };
+							lMessage = Pages(Selection(lSociete, lSociete.fileChanges, lFiltre).Select(s => (object)new { s.Item2.idUser, newValueToDescr = s.Item1.newValue, oldValueToDescr = s.Item1.oldValue, ownerName = s.Item2.userFirstName + " " + s.Item2.userLastName, s.Item1.tagLabel }));
 							break;
 						case "GET payroll/export":
 							lMessage = Exporte(lSociete, "evenements", Selection(lSociete, lSociete.events, lFiltre), e => e.shortDetail, lCloture);
@@ -177,6 +182,18 @@ namespace PortailSEE {
 				Ajoute(lValeur);
 			}
 			return lValeurs;
+		}
+
+		/// <summary>
+		/// Les éléments en pages de taillePage ; sans élément, une page vide.
+		/// </summary>
+		private object[] Pages(IEnumerable<object> aElements) {
+			object[] lElements = aElements.ToArray();
+			var lPages = new List<object>();
+			for (int i = 0; i == 0 || i < lElements.Length; i += taillePage) {
+				lPages.Add(lElements.Skip(i).Take(taillePage).ToArray());
+			}
+			return lPages.ToArray();
 		}
 
 		private static string Premier(Dictionary<string, object> aFiltre, string aCle) {
@@ -244,6 +261,8 @@ namespace PortailSEE {
 			lGenerateur.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
 			aSociete.clePortail = Convert.ToBase64String(SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(lGenerateur.GenerateKeyPair().Public).GetDerEncoded());
 			aSociete.clePublique = lClePublique;
+			aSociete.referentFirstName = Texte(aCorps, "referentFirstName");
+			aSociete.referentLastName = Texte(aCorps, "referentLastName");
 			aSociete.compteApi = "api." + aSociete.id + "@portail.test";
 			aSociete.lie = true;
 		}
