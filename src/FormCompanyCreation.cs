@@ -145,8 +145,8 @@ namespace SeeConnector
 				{
 					aCompany.referentGender = "miss";
 				}
-				aCompany.referentFirstName = txtNom.Text;
-				aCompany.referentLastName = txtPrenom.Text;
+				aCompany.referentFirstName = txtPrenom.Text;
+				aCompany.referentLastName = txtNom.Text;
 				aCompany.phone = txtTelephone.Text;
 				// Index 0 is "Liaison"; index 1 is "Fusion".
 				aLiaison = cbbTypeCreation.SelectedIndex == 0;
@@ -221,9 +221,10 @@ namespace SeeConnector
 
 		private void cbbCleSee_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			// The combo keeps one entry per IdSocieteSEE, so the company is found by the chosen id.
 			if (cbbTypeCreation.SelectedIndex == 1)
 			{
-				TxtSociete.Text = AllCompany[cbbCleSee.SelectedIndex].RaisonSociale;
+				TxtSociete.Text = AllCompany.Find(c => c.IdSocieteSEE == ((KeyValuePair<string, string>)cbbCleSee.SelectedItem).Value).RaisonSociale;
 			}
 		}
 		private void FormCompanyCreation_FormClosed(object sender, FormClosedEventArgs e)

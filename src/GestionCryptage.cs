@@ -1,7 +1,9 @@
+using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Engines;
 using Org.BouncyCastle.OpenSsl;
 using Org.BouncyCastle.Security;
+using Org.BouncyCastle.X509;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +14,7 @@ namespace SeeConnector
     class GestionCryptage
     {
         /// <summary>
-        /// Récupère la clé publique au format PKCS8 depuis un buffer base64
+        /// Récupère la clé publique (SubjectPublicKeyInfo X.509) depuis un buffer base64
         /// </summary>
         /// <param name="aKey">clé encodée en base64</param>
         /// <returns>la clé publique</returns>
@@ -20,8 +22,8 @@ namespace SeeConnector
         {
             AsymmetricKeyParameter akey = PublicKeyFactory.CreateKey(Convert.FromBase64String(aKey));
 
-            Pkcs8Generator pkcs8Generator = new Pkcs8Generator(akey);
-            AsymmetricKeyParameter key2 = PublicKeyFactory.CreateKey(pkcs8Generator.Generate().Content);
+            SubjectPublicKeyInfo publicKeyInfo = SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(akey);
+            AsymmetricKeyParameter key2 = PublicKeyFactory.CreateKey(publicKeyInfo);
 
             return key2;
         }

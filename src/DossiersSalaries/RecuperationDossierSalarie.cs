@@ -148,6 +148,8 @@ namespace SeeConnector.DossiersSalaries
             var lresponseDisplayDossierSalarie = (ResponseDisplayDossierSalarie)response;
             // One line per change in message[0], holding the old and new value descriptions of the
             // field.
+            // The pages of message are joined into message[0] first.
+            lresponseDisplayDossierSalarie.message = new[] { lresponseDisplayDossierSalarie.message.SelectMany(p => p).ToArray() };
             for (int i = 0; i < lresponseDisplayDossierSalarie.message[0].Length; i++)
             {
                 // Pour chaque Salarie

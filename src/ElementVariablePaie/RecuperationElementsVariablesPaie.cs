@@ -137,6 +137,8 @@ namespace SeeConnector.ElementVariablePaie
             var lresponseDisplayEvenement = (ResponseDisplayElementVariablePaie)response;
             // Preview entries sit in message[0]. The employee name is the first name and last name
             // joined by a space, and the description is "label : value", e.g. "Prime : 150".
+            // The pages of message are joined into message[0] first.
+            lresponseDisplayEvenement.message = new[] { lresponseDisplayEvenement.message.SelectMany(p => p).ToArray() };
             for (int i = 0; i < lresponseDisplayEvenement.message[0].Length; i++)
             {
                 // Pour chaque Salarie

@@ -140,6 +140,8 @@ namespace SeeConnector.Evenements
             var lresponseDisplayEvenement = (ResponseDisplayEvenement)response;
             // The preview response holds the employee entries in message[0]. Each entry gives one
             // result line, and every line copies the same return code.
+            // The pages of message are joined into message[0] first.
+            lresponseDisplayEvenement.message = new[] { lresponseDisplayEvenement.message.SelectMany(p => p).ToArray() };
             for (int i = 0; i < lresponseDisplayEvenement.message[0].Length; i++)
             {
                 // Pour chaque Salarie

@@ -135,6 +135,8 @@ namespace SeeConnector.NotesDeFrais
             var lresponseDisplayEvenement = (ResponseDisplayNotesDeFrais)response;
             // One line per expense entry in message[0]. The total is turned into text with
             // ToString, which uses the formatting of the current culture.
+            // The pages of message are joined into message[0] first.
+            lresponseDisplayEvenement.message = new[] { lresponseDisplayEvenement.message.SelectMany(p => p).ToArray() };
             for (int i = 0; i < lresponseDisplayEvenement.message[0].Length; i++)
             {
                 // Pour chaque Salarie

@@ -107,6 +107,18 @@ namespace SeeConnector.Tests {
 		}
 
 		[Fact]
+		public void LesApercusRendentLesElementsDeToutesLesPages() {
+			banc.portail.taillePage = 1;
+			Banc.Appel("SynchronisationListSalarie", token, "<Salaries>" + SynchronisationTests.Salarie(idM002, "P2", "M002") + "</Salaries>");
+			Func<string, string> lFiltre = aRacine => Filtre(aRacine, "ACME Paie", "<Salarie></Salarie>").Replace("31/03/2025", "30/06/2025");
+
+			Assert.Equal(3, Banc.Appel("LectureDesEvenementsSee", token, lFiltre("Evenement")).Elements().Count());
+			Assert.Equal(2, Banc.Appel("LectureDesElementsVariablesPaieSee", token, lFiltre("ElementVariablePaie")).Elements().Count());
+			Assert.Equal(new[] { "Hôtel du Centre", "Train" }, Valeurs(Banc.Appel("LectureDesNotesDeFraiseSee", token, lFiltre("NotesDeFrais")), "Vendeur"));
+			Assert.Equal(2, Banc.Appel("LectureDesDossiersSalariesSee", token, lFiltre("DossierSalarie")).Elements().Count());
+		}
+
+		[Fact]
 		public void UneRaisonSocialeSansOrganisationDonneUneChaineVide() {
 			Assert.Null(Banc.Appel("LectureDesEvenementsSee", token, Filtre("Evenement", "Inconnue")));
 			Assert.Null(Banc.Appel("LectureDesDossiersSalariesSee", token, Filtre("DossierSalarie", "Inconnue", "<Salarie></Salarie>")));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -109,6 +110,9 @@ namespace SeeConnector.Tests {
 			Assert.NotEqual("1001", lLiee.IdSocieteSEE);
 			Assert.NotEqual(lSocietes[0].PublicKeySage, lLiee.PublicKeySage);
 			Assert.Equal(Hache(lLiee.CompteSEE), XElement.Parse(lResultat).Element("CompteSEE").Value);
+			var lDonnees = (PortailSEE.FichierDonnees)typeof(PortailSEE.Portail).GetField("donnees", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(banc.portail);
+			PortailSEE.Societe lSocietePortail = lDonnees.companies.Single(s => s.id == lLiee.IdSocieteSEE);
+			Assert.Equal(new[] { "Anne", "Durand" }, new[] { lSocietePortail.referentFirstName, lSocietePortail.referentLastName });
 			SeeConnectorCall.Authentification(Banc.Token("GUID-B", Hache(lLiee.CompteSEE)), out string lAuthentification);
 			Assert.Equal("2000", XElement.Parse(lAuthentification).Element("CodeRetour").Value);
 		}
@@ -127,6 +131,24 @@ namespace SeeConnector.Tests {
 			Assert.Equal(lSocietes[0].PrivateKeySage, lFusionnee.PrivateKeySage);
 			Assert.Equal(lSocietes[0].CompteSEE, lFusionnee.CompteSEE);
 			Assert.Equal(Hache(lFusionnee.CompteSEE), XElement.Parse(lResultat).Element("CompteSEE").Value);
+
+			// La liste n'a qu'une ligne par société du portail : "ACME Services" y est la deuxième,
+			// la troisième des sociétés enregistrées.
+			banc.CreationCompany(lToken, "ACME Services", "GUID-B", f => {
+				Banc.Controle<TextBox>(f, "txtNom").Text = "Durand";
+				Banc.Controle<TextBox>(f, "txtPrenom").Text = "Anne";
+				Banc.Controle<TextBox>(f, "txtTelephone").Text = "0102030405";
+				return "btnCreer";
+			});
+			banc.CreationCompany(lToken, "ACME Transports", "GUID-D", f => {
+				Banc.Controle<ComboBox>(f, "cbbTypeCreation").SelectedIndex = 1;
+				Banc.Controle<ComboBox>(f, "cbbCleSee").SelectedIndex = 1;
+				return "btnCreer";
+			});
+			lSocietes = Societes(lToken);
+			CompanyConfiguration lTransports = lSocietes.Single(s => s.GUID == "GUID-D");
+			Assert.Equal("ACME Services", lTransports.RaisonSociale);
+			Assert.Equal(lSocietes.Single(s => s.GUID == "GUID-B").IdSocieteSEE, lTransports.IdSocieteSEE);
 		}
 
 		[Fact]
